@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OpenURL : MonoBehaviour
+{
+	public void OpenURLOnClick()
+	{
+		Application.OpenURL(this.websiteAddress);
+	}
+
+	public string websiteAddress;
+}

@@ -1,0 +1,48 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScreenFader : MonoBehaviour
+{
+	public virtual void FaderOn(bool state, float duration)
+	{
+		if (this.Fader != null)
+		{
+			this.Fader.gameObject.SetActive(true);
+			Color color = new Color(0f, 0f, 0f, 1f);
+			this.Fader.color = color;
+			if (state)
+			{
+				base.StartCoroutine(ScreenFader.FadeImage(this.Fader, duration, new Color(255f, 255f, 255f, 1f)));
+				return;
+			}
+			base.StartCoroutine(ScreenFader.FadeImage(this.Fader, duration, new Color(0f, 0f, 0f, 0f)));
+		}
+	}
+
+	public static IEnumerator FadeImage(Image target, float duration, Color color)
+	{
+		if (target == null)
+		{
+			yield break;
+		}
+		float alpha = target.color.a;
+		float t = 0f;
+		while (t < 1f)
+		{
+			if (target == null)
+			{
+				yield break;
+			}
+			Color color2 = new Color(color.r, color.g, color.b, Mathf.SmoothStep(alpha, color.a, t));
+			target.color = color2;
+			yield return null;
+			t += Time.deltaTime / duration;
+		}
+		target.color = color;
+		target.gameObject.SetActive(false);
+		yield break;
+	}
+
+	public Image Fader;
+}

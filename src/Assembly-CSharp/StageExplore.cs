@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public class StageExplore
+{
+	public StageExplore(int[] completeExploration)
+	{
+		this.CompleteExploration = completeExploration;
+	}
+
+	public int[] CompleteExploration;
+}

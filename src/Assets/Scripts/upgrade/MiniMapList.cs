@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MiniMapList : MonoBehaviour
+{
+    public GameObject[] miniTileset;
+}
