@@ -282,7 +282,7 @@ public class PlayerControl : Unit
 
         control = ctrlGameOver && ctrlDamage && ctrlCutscene && ctrlSelf && ctrlEnemy;
     }
-    public void CtrlFalse(Ctrl ctrl, bool rigidbody, float dur)
+    public void CtrlFalse(Ctrl ctrl, bool rigidbody = false, float dur = 0)
     {
         switch (ctrl)
         {

@@ -12,7 +12,7 @@ public class Shoot : MonoBehaviour
         soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
     }
 
-    public void StartShoot(int gun, bool isFacingRight, GameObject Target)
+    public void StartShoot(int gun, bool isFacingRight = true, GameObject Target = null)
     {
         int angle = GetShootAngle(guns[gun].ShootAngle, guns[gun].shootAngleType, isFacingRight, Target);
         int Init = angle - ((guns[gun].RaycastAccurate - 1) / 2) * guns[gun].AngleDistance;

@@ -24,9 +24,9 @@ public class AIElecMan : AI
         {
             return;
         }
-        if (currentState == State.intro)
+        if (currentState == 0)
         {
-            currentState = State.alert;
+            currentState = 1;
             SetTriggerSpell();
             return;
         }

@@ -1,0 +1,284 @@
+// The host's part: loads the title scene, then reads what a player does, one command a line,
+// runs the frames and animation events Unity would, and prints what changed after each command.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    const float Dt = 1f / 60f;
+    static int frame;
+
+    public static void Main()
+    {
+        Run(Console.In, Console.Out);
+    }
+
+    public static void Run(TextReader input, TextWriter output)
+    {
+        Host.Reset();
+        SceneManager.sceneLoaded += Scenes.Build;
+        try
+        {
+            SceneManager.LoadScene(Scenes.Title);
+            Frames(1);
+            Dictionary<string, string> before = State();
+            Print(output, "start", new Dictionary<string, string>(), before);
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                {
+                    continue;
+                }
+                if (!Command(line.Split(' ')))
+                {
+                    output.WriteLine("> " + line + Environment.NewLine + "  unknown command");
+                    continue;
+                }
+                Dictionary<string, string> after = State();
+                Print(output, line, before, after);
+                before = after;
+            }
+            output.WriteLine("end of input");
+        }
+        finally
+        {
+            SceneManager.sceneLoaded -= Scenes.Build;
+        }
+    }
+
+    static bool Command(string[] words)
+    {
+        int n = words.Length > 1 ? int.Parse(words[1]) : 0;
+        switch (words[0])
+        {
+            case "start":
+                Find<StartScene>().BtnGameStart();
+                Find<StartScene>().gameObject.SendMessage("AnimLoadScene");
+                break;
+            case "stage":
+                Find<StageSelectUI>().BtnCard(n);
+                Find<StageInfoUI>().BtnToCharSelect();
+                break;
+            case "char":
+                Find<CharacterUI>().BtnChar(n);
+                break;
+            case "skin":
+                Find<CharacterUI>().BtnSkin(n);
+                break;
+            case "go":
+                Find<CharacterUI>().BtnToLevel();
+                break;
+            case "menu":
+                Find<LevelManager>().BtnMenu();
+                break;
+            case "resume":
+                Find<MenuUI>().BtnResume();
+                Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
+                break;
+            case "restart":
+                Find<MenuUI>().BtnRestart();
+                Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
+                break;
+            case "options":
+                Find<MenuUI>().BtnOptions();
+                Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
+                break;
+            case "bgm":
+                Find<OptionsUI>().bgmSlider.value = n;
+                Find<OptionsUI>().BgmVolumeChanged();
+                break;
+            case "sfx":
+                Find<OptionsUI>().sfxSlider.value = n;
+                Find<OptionsUI>().SfxVolumeChanged();
+                break;
+            case "ok":
+                Find<OptionsUI>().BtnOptionsOK();
+                break;
+            case "left":
+            case "right":
+                Host.Hold(words[0] == "left" ? "Left" : "Right");
+                Frames(n);
+                Host.Hold();
+                Frames(1);
+                break;
+            case "jump":
+                Host.Hold("A");
+                Frames(10);
+                Host.Hold();
+                Frames(1);
+                break;
+            case "attack":
+                Host.Hold("B");
+                Frames(1);
+                Host.Hold();
+                StandAnimation();
+                break;
+            case "spell":
+                Host.Hold("C");
+                Frames(1);
+                Host.Hold();
+                Spell();
+                break;
+            case "wait":
+                Frames(n);
+                break;
+            default:
+                return false;
+        }
+        Frames(1);
+        return true;
+    }
+
+    // Frames, with the idle state of each enemy's animator deciding every half second.
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Host.Frame(Dt);
+            if (++frame % 30 == 0)
+            {
+                foreach (AI ai in UnityEngine.Object.FindObjectsOfType<AI>())
+                {
+                    if (ai.CurrentHP > 0)
+                    {
+                        new AIAutoDecision().OnStateEnter(ai.GetComponent<Animator>(), new AnimatorStateInfo(), 0);
+                    }
+                }
+            }
+        }
+    }
+
+    // What the stand's attack animation does: its hit box on, its event, then off again.
+    static void StandAnimation()
+    {
+        PlayerControl player = Find<PlayerControl>();
+        if (player == null)
+        {
+            return;
+        }
+        Animator stand = player.playerStand.GetComponent<Animator>();
+        foreach (string attack in new string[] { "Attack", "MoveAttack", "JumpAttack", "JumpJump" })
+        {
+            if (!stand.GetBool(attack))
+            {
+                continue;
+            }
+            stand.ResetTrigger(attack);
+            Damager hitBox = HitBox(player.playerStand, attack);
+            if (hitBox != null)
+            {
+                hitBox.gameObject.SetActive(true);
+            }
+            stand.gameObject.SendMessage("Anim" + attack);
+            stand.gameObject.SendMessage("Anim" + attack, 0);
+            Frames(10);
+            if (hitBox != null)
+            {
+                hitBox.gameObject.SetActive(false);
+            }
+        }
+    }
+
+    static Damager HitBox(PlayerStand stand, string attack)
+    {
+        StandStarP star = stand as StandStarP;
+        StandSilverC silver = stand as StandSilverC;
+        switch (attack)
+        {
+            case "Attack":
+                return star != null ? star.damagerAttack : silver != null ? silver.damagerAttack : null;
+            case "MoveAttack":
+                return star != null ? star.damagerMoveAttack : silver != null ? silver.damagerMoveAttack : null;
+            case "JumpAttack":
+                return star != null ? star.damagerJumpAttack : silver != null ? silver.damagerJumpAttack : null;
+            default:
+                return star != null ? star.damagerJumpJump : null;
+        }
+    }
+
+    // The spell state of the player's animator, its weapon event, and the stand's spell events.
+    static void Spell()
+    {
+        PlayerControl player = Find<PlayerControl>();
+        if (player == null || !player.GetComponent<Animator>().GetBool("Spell"))
+        {
+            return;
+        }
+        Animator animator = player.GetComponent<Animator>();
+        animator.ResetTrigger("Spell");
+        new PlayerSpell().OnStateEnter(animator, new AnimatorStateInfo(), 0);
+        player.gameObject.SendMessage("AnimSpell_Weapon");
+        Animator stand = player.playerStand.GetComponent<Animator>();
+        stand.ResetTrigger("Spell");
+        foreach (string e in new string[] { "AnimSpell", "AnimSpell0", "AnimSpell1", "AnimSpell2" })
+        {
+            stand.gameObject.SendMessage(e);
+        }
+        Frames(30);
+        new PlayerSpell().OnStateExit(animator, new AnimatorStateInfo(), 0);
+    }
+
+    static T Find<T>() where T : UnityEngine.Object
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    static Dictionary<string, string> State()
+    {
+        Dictionary<string, string> state = new Dictionary<string, string>();
+        state["scene"] = SceneManager.GetActiveScene().name;
+        SoundManager sm = Find<SoundManager>();
+        if (sm != null && sm.AudioSourceBGM.clip != null)
+        {
+            state["bgm"] = sm.AudioSourceBGM.clip.name + (sm.AudioSourceBGM.isPlaying ? "" : " (stopped)");
+        }
+        state["time scale"] = Time.timeScale.ToString();
+        state["stage, character, skin"] = TempData.GetStageID() + ", " + TempData.GetCharacterID() + ", " + TempData.GetSkinID();
+        PlayerControl player = Find<PlayerControl>();
+        if (player != null)
+        {
+            state["player"] = player.name + " at " + ((Vector2)player.transform.position) + (player.isFacingRight ? " facing right" : " facing left");
+            state["HP"] = player.CurrentHP + "/" + player.MaximumHP;
+            state["MP"] = player.playerMP.CurrentMP + "/" + player.playerMP.MaximumMP;
+            state["SP"] = player.playerSP.CurrentSP + "/" + player.playerSP.MaximumSP;
+        }
+        foreach (AI ai in UnityEngine.Object.FindObjectsOfType<AI>())
+        {
+            state["enemy " + ai.name] = "HP " + ai.CurrentHP + "/" + ai.MaximumHP + " at " + ((Vector2)ai.transform.position);
+        }
+        string saves = Path.Combine(Application.persistentDataPath, "SaveData");
+        if (Directory.Exists(saves))
+        {
+            foreach (string file in Directory.GetFiles(saves))
+            {
+                state["saved " + Path.GetFileName(file)] = File.GetLastWriteTimeUtc(file).Ticks + " " + File.ReadAllText(file);
+            }
+        }
+        return state;
+    }
+
+    static void Print(TextWriter output, string command, Dictionary<string, string> before, Dictionary<string, string> after)
+    {
+        output.WriteLine("> " + command);
+        foreach (KeyValuePair<string, string> pair in after)
+        {
+            if (!before.TryGetValue(pair.Key, out string old) || old != pair.Value)
+            {
+                string value = pair.Key.StartsWith("saved ") ? pair.Value.Substring(pair.Value.IndexOf(' ') + 1) : pair.Value;
+                output.WriteLine("  " + pair.Key + (value.Length > 120 ? "" : ": " + value));
+            }
+        }
+        foreach (string key in before.Keys)
+        {
+            if (!after.ContainsKey(key))
+            {
+                output.WriteLine("  " + key + ": gone");
+            }
+        }
+    }
+}
