@@ -432,7 +432,7 @@ public static class Scenes
         return go;
     }
 
-    static Gun Gun(GameObject prefabs, GameObject stand, int angle)
+    public static Gun Gun(GameObject prefabs, GameObject stand, int angle)
     {
         Damager bullet = Add<Damager>("Bullet", prefabs);
         bullet.damage = 10;
