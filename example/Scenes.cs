@@ -47,7 +47,7 @@ public static class Scenes
         Sprite[] sprites = new Sprite[count];
         for (int i = 0; i < count; i++)
         {
-            sprites[i] = new Sprite(name + i);
+            sprites[i] = new Sprite(name + "[" + i + "]");
         }
         return sprites;
     }
@@ -57,7 +57,7 @@ public static class Scenes
         AudioClip[] clips = new AudioClip[count];
         for (int i = 0; i < count; i++)
         {
-            clips[i] = new AudioClip(name + i, length);
+            clips[i] = new AudioClip(name + "[" + i + "]", length);
         }
         return clips;
     }
@@ -127,9 +127,9 @@ public static class Scenes
         ui.imgChar = Add<Image>("ImgChar", ui.gameObject);
         ui.imgChars = Sprites("char", 4);
         ui.imgT0 = Add<Image>("ImgT0", ui.gameObject);
-        ui.imgT0s = Sprites("t0_", 3);
+        ui.imgT0s = Sprites("t0", 3);
         ui.imgT1 = Add<Image>("ImgT1", ui.gameObject);
-        ui.imgT1s = Sprites("t1_", 3);
+        ui.imgT1s = Sprites("t1", 3);
         ui.skinUI = Obj("SkinUI", ui.gameObject);
         ui.skinCheckmark = Add<Image>("SkinCheckmark", ui.skinUI);
         ui.btnSkin = new Button[] { Add<Button>("BtnSkin0", ui.skinUI, 0f, -100f), Add<Button>("BtnSkin1", ui.skinUI, 100f, -100f) };
@@ -167,7 +167,7 @@ public static class Scenes
         info.animator = info.gameObject.AddComponent<Animator>();
         info.canvasAnim = canvas;
         info.bg1Img = Add<Image>("Bg1", info.gameObject);
-        info.bg1Imgs = Sprites("bg1_", 16);
+        info.bg1Imgs = Sprites("bg1", 16);
         info.bossImg = Add<Image>("Boss", info.gameObject);
         info.bossImgs = Sprites("boss", 16);
         info.nameImg = Add<Image>("Name", info.gameObject);

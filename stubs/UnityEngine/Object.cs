@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool destroyed;
 
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         internal virtual bool IsDestroyed { get { return destroyed; } }
 
@@ -176,7 +176,6 @@ namespace UnityEngine
         private void Attach(Component c)
         {
             c.go = this;
-            c.name = name;
             components.Add(c);
             if (c is Transform t)
             {
@@ -304,6 +303,8 @@ namespace UnityEngine
         internal override bool IsDestroyed { get { return destroyed || go is null || go.destroyed; } }
 
         public GameObject gameObject { get { return go; } }
+
+        public override string name { get { return go.name; } set { go.name = value; } }
 
         public Transform transform { get { return go.transform; } }
 
