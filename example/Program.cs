@@ -25,7 +25,7 @@ public static class Program
             SceneManager.LoadScene(Scenes.Title);
             Frames(1);
             Dictionary<string, string> before = State();
-            Print(output, "start", new Dictionary<string, string>(), before);
+            Print(output, "(title)", new Dictionary<string, string>(), before);
             string line;
             while ((line = input.ReadLine()) != null)
             {
