@@ -126,7 +126,7 @@ namespace UnityEngine
             }
         }
 
-        // Awake, then OnEnable, on every component that has just become active in the hierarchy.
+        // Awake (once), then OnEnable, on every component that has just become active in the hierarchy.
         internal void Activate()
         {
             if (!activeInHierarchy)
@@ -320,16 +320,17 @@ namespace UnityEngine
             return go.GetComponentInParent<T>();
         }
 
+        // Awake the first time, OnEnable each time the object becomes active with the behaviour enabled.
         internal void Wake()
         {
-            if (awoken)
-            {
-                return;
-            }
+            bool first = !awoken;
             awoken = true;
             if (this is MonoBehaviour)
             {
-                Host.Call(this, "Awake");
+                if (first)
+                {
+                    Host.Call(this, "Awake");
+                }
                 if (((Behaviour)this).enabled && go.activeInHierarchy)
                 {
                     Host.Call(this, "OnEnable");

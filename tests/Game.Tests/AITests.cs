@@ -8,6 +8,7 @@ public class AITests : GameTest
 {
     // class, where it stands from the player, the animation event its first trigger leads to,
     // and what its decisions must lead to: "move" (it moves) or the animator trigger it fires.
+    // AIPatrol itself decides nothing: its Patrol runs through the AIPatrol classes below.
     public static IEnumerable<object[]> Classes()
     {
         return new List<object[]>
@@ -181,7 +182,7 @@ public class AITests : GameTest
         public Vector2 Point() { return actionPoint; }
         public Action Current() { return currentAction; }
         public int Step() { return actionStep; }
-        public GameObject Target() { return AlertTarget; }
+        public GameObject Alert() { return AlertTarget; }
         public void Offset(Target look, int x) { ActionMoveTowardsTargetOffset(look, Action.jump, AI.Target.self, x, AI.Target.self, 1, 2, Action.jumpAttack); }
         public void OffsetNL(int x) { ActionMoveTowardsTargetOffsetNL(AI.Target.alertTarget, Action.none, AI.Target.self, x, AI.Target.self, 0, 0, Action.move); }
         public void LookAt(Vector2 p) { LookAtVector2(p); }
@@ -208,13 +209,13 @@ public class AITests : GameTest
         Probe probe = MakeProbe(0f, 0f);
         Frames(3);
         Assert.Equal(0, probe.updates);
-        Assert.Null(probe.Target());
+        Assert.Null(probe.Alert());
 
         GameObject player = Scenes.Obj("Player", null, 4f, 0f);
         player.tag = "Player";
         Frames(3);
         Assert.Equal(3, probe.updates);
-        Assert.Same(player, probe.Target());
+        Assert.Same(player, probe.Alert());
 
         probe.CurrentHP = 0;
         Frames(3);
