@@ -57,15 +57,18 @@ public static class Arena
                 continue;
             }
             Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            object first = Value(c, f, t, 0, prefabs, player);
+            if (first == null)
+            {
+                continue;
+            }
             Array values = Array.CreateInstance(t, f.FieldType.IsArray ? 8 : 1);
-            for (int i = 0; i < values.Length; i++)
+            values.SetValue(first, 0);
+            for (int i = 1; i < values.Length; i++)
             {
                 values.SetValue(Value(c, f, t, i, prefabs, player), i);
             }
-            if (Value(c, f, t, 0, prefabs, player) != null)
-            {
-                f.SetValue(c, f.FieldType.IsArray ? values : values.GetValue(0));
-            }
+            f.SetValue(c, f.FieldType.IsArray ? values : first);
         }
     }
 
