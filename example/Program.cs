@@ -77,16 +77,13 @@ public static class Program
                 Find<LevelManager>().BtnMenu();
                 break;
             case "resume":
-                Find<MenuUI>().BtnResume();
-                Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
+                MenuButton(Find<MenuUI>().BtnResume);
                 break;
             case "restart":
-                Find<MenuUI>().BtnRestart();
-                Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
+                MenuButton(Find<MenuUI>().BtnRestart);
                 break;
             case "options":
-                Find<MenuUI>().BtnOptions();
-                Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
+                MenuButton(Find<MenuUI>().BtnOptions);
                 break;
             case "bgm":
                 Find<OptionsUI>().bgmSlider.value = n;
@@ -101,27 +98,19 @@ public static class Program
                 break;
             case "left":
             case "right":
-                Host.Hold(words[0] == "left" ? "Left" : "Right");
-                Frames(n);
-                Host.Hold();
+                Press(words[0] == "left" ? "Left" : "Right", n);
                 Frames(1);
                 break;
             case "jump":
-                Host.Hold("A");
-                Frames(10);
-                Host.Hold();
+                Press("A", 10);
                 Frames(1);
                 break;
             case "attack":
-                Host.Hold("B");
-                Frames(1);
-                Host.Hold();
+                Press("B", 1);
                 StandAnimation();
                 break;
             case "spell":
-                Host.Hold("C");
-                Frames(1);
-                Host.Hold();
+                Press("C", 1);
                 Spell();
                 break;
             case "wait":
@@ -132,6 +121,21 @@ public static class Program
         }
         Frames(1);
         return true;
+    }
+
+    // A key held for some frames, then released.
+    static void Press(string key, int frames)
+    {
+        Host.Hold(key);
+        Frames(frames);
+        Host.Hold();
+    }
+
+    // A pause-menu button, then the end event of the menu's closing animation.
+    static void MenuButton(System.Action button)
+    {
+        button();
+        Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
     }
 
     // Frames, with the idle state of each enemy's animator deciding every half second.
