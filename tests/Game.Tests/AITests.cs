@@ -162,6 +162,31 @@ public class AITests : GameTest
         Assert.True(second == null);
     }
 
+    [Fact]
+    public void ACandlesJumpAttackArcsOnTowardThePlayerOnEitherSide()
+    {
+        EmptyScene();
+        GameObject player = Scenes.Obj("Player", null, -5f, 1f);
+        player.tag = "Player";
+        AI candle = Arena.Spawn(typeof(AICandle), new Vector2(0f, 0f), player.transform.position);
+        candle.moveSpeed = 4f;
+        Frames(1);
+        candle.gameObject.SendMessage("AnimMoveAttack");
+        Host.Run(2f, Dt);
+        Assert.Equal(new Vector2(-5f, 0f), (Vector2)candle.transform.position);
+
+        // the player on its left, then on its right: two hops of 2 each, up then down, on the player's side
+        foreach (float side in new float[] { -9f, 0f })
+        {
+            float from = candle.transform.position.x;
+            player.transform.position = new Vector2(side, 1f);
+            candle.gameObject.SendMessage("AnimJumpAttack");
+            Host.Run(2f, Dt);
+            Assert.Equal(new Vector2(from + (side < from ? -4f : 4f), 0f), (Vector2)candle.transform.position);
+        }
+        Assert.Empty(Host.errors);
+    }
+
     // The rules of AI's helpers, through a unit that exposes them.
     class Probe : AI
     {
@@ -265,7 +290,8 @@ public class AITests : GameTest
 
         probe.LookAt(new Vector2(10f, 0f));
         probe.OffsetNL(3);
-        Assert.True(probe.isFacingRight);
+        Assert.False(probe.isFacingRight);
+        Assert.Equal(0f, probe.transform.rotation.y, 3);
         Assert.Equal(x - 3f, probe.Point().x);
         probe.Idle();
         Assert.Equal(AI.Action.none, probe.Current());

@@ -182,15 +182,10 @@ public class AI : Unit
     #endregion
 
     #region Action
+    // the x offset goes toward the facing
     protected void SetActionPoint(Target xTarget, int xOffset, Target yTarget, int yOffset)
     {
-        SetActionPoint(isFacingRight, xTarget, xOffset, yTarget, yOffset);
-    }
-
-    // the x offset goes toward the facing
-    void SetActionPoint(bool right, Target xTarget, int xOffset, Target yTarget, int yOffset)
-    {
-        int dir = right ? 1 : -1;
+        int dir = isFacingRight ? 1 : -1;
         actionPoint = new Vector2(TargetPosition(xTarget).x + dir * xOffset, TargetPosition(yTarget).y + yOffset);
     }
 
@@ -209,12 +204,13 @@ public class AI : Unit
         currentAction = action;
     }
 
-    // NL: no look, the unit keeps its facing
+    // NL: no look, the unit takes the target's side without turning, so a following step goes on that way
     protected void ActionMoveTowardsTargetOffsetNL(Target lookAt, Action trigger, Target xTarget, int xOffset, Target yTarget, int yOffset, int step, Action action)
     {
-        bool right = lookAt == Target.alertTarget ? AlertTarget.transform.position.x > transform.position.x : isFacingRight;
+        if (lookAt == Target.alertTarget)
+            isFacingRight = AlertTarget.transform.position.x > transform.position.x;
         SetTriggerAction(trigger);
-        SetActionPoint(right, xTarget, xOffset, yTarget, yOffset);
+        SetActionPoint(xTarget, xOffset, yTarget, yOffset);
         actionStep = step;
         currentAction = action;
     }
