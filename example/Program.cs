@@ -34,9 +34,18 @@ public static class Program
                 {
                     continue;
                 }
-                if (!Command(line.Split(' ')))
+                string error;
+                try
                 {
-                    output.WriteLine("> " + line + Environment.NewLine + "  unknown command");
+                    error = Command(line.Split(' '));
+                }
+                catch (NotOnScreen)
+                {
+                    error = "not on this screen";
+                }
+                if (error != null)
+                {
+                    output.WriteLine("> " + line + Environment.NewLine + "  " + error);
                     continue;
                 }
                 Dictionary<string, string> after = State();
@@ -51,50 +60,55 @@ public static class Program
         }
     }
 
-    static bool Command(string[] words)
+    // A typed mistake: what went wrong, or null once the command has run.
+    static string Command(string[] words)
     {
-        int n = words.Length > 1 ? int.Parse(words[1]) : 0;
+        int n = 0;
+        if (words.Length > 1 && !int.TryParse(words[1], out n))
+        {
+            return "needs a number";
+        }
         switch (words[0])
         {
             case "start":
-                Find<StartScene>().BtnGameStart();
-                Find<StartScene>().gameObject.SendMessage("AnimLoadScene");
+                On<StartScene>().BtnGameStart();
+                On<StartScene>().gameObject.SendMessage("AnimLoadScene");
                 break;
             case "stage":
-                Find<StageSelectUI>().BtnCard(n);
-                Find<StageInfoUI>().BtnToCharSelect();
+                On<StageSelectUI>().BtnCard(n);
+                On<StageInfoUI>().BtnToCharSelect();
                 break;
             case "char":
-                Find<CharacterUI>().BtnChar(n);
+                On<CharacterUI>().BtnChar(n);
                 break;
             case "skin":
-                Find<CharacterUI>().BtnSkin(n);
+                On<CharacterUI>().BtnSkin(n);
                 break;
             case "go":
-                Find<CharacterUI>().BtnToLevel();
+                On<CharacterUI>().BtnToLevel();
                 break;
             case "menu":
-                Find<LevelManager>().BtnMenu();
+                On<LevelManager>().BtnMenu();
                 break;
             case "resume":
-                MenuButton(Find<MenuUI>().BtnResume);
+                MenuButton(On<MenuUI>().BtnResume);
                 break;
             case "restart":
-                MenuButton(Find<MenuUI>().BtnRestart);
+                MenuButton(On<MenuUI>().BtnRestart);
                 break;
             case "options":
-                MenuButton(Find<MenuUI>().BtnOptions);
+                MenuButton(On<MenuUI>().BtnOptions);
                 break;
             case "bgm":
-                Find<OptionsUI>().bgmSlider.value = n;
-                Find<OptionsUI>().BgmVolumeChanged();
+                On<OptionsUI>().bgmSlider.value = n;
+                On<OptionsUI>().BgmVolumeChanged();
                 break;
             case "sfx":
-                Find<OptionsUI>().sfxSlider.value = n;
-                Find<OptionsUI>().SfxVolumeChanged();
+                On<OptionsUI>().sfxSlider.value = n;
+                On<OptionsUI>().SfxVolumeChanged();
                 break;
             case "ok":
-                Find<OptionsUI>().BtnOptionsOK();
+                On<OptionsUI>().BtnOptionsOK();
                 break;
             case "left":
             case "right":
@@ -117,10 +131,10 @@ public static class Program
                 Frames(n);
                 break;
             default:
-                return false;
+                return "unknown command";
         }
         Frames(1);
-        return true;
+        return null;
     }
 
     // A key held for some frames, then released.
@@ -135,7 +149,7 @@ public static class Program
     static void MenuButton(System.Action button)
     {
         button();
-        Find<MenuUI>().gameObject.SendMessage("AnimMenuOff");
+        On<MenuUI>().gameObject.SendMessage("AnimMenuOff");
     }
 
     // Frames, with the idle state of each enemy's animator deciding every half second.
@@ -232,6 +246,21 @@ public static class Program
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
+    // The object a command works on, which only its own screen holds.
+    static T On<T>() where T : UnityEngine.Object
+    {
+        T found = Find<T>();
+        if (found == null)
+        {
+            throw new NotOnScreen();
+        }
+        return found;
+    }
+
+    class NotOnScreen : Exception
+    {
+    }
+
     static Dictionary<string, string> State()
     {
         Dictionary<string, string> state = new Dictionary<string, string>();
@@ -240,6 +269,10 @@ public static class Program
         if (sm != null && sm.AudioSourceBGM.clip != null)
         {
             state["bgm"] = sm.AudioSourceBGM.clip.name + (sm.AudioSourceBGM.isPlaying ? "" : " (stopped)");
+        }
+        if (sm != null)
+        {
+            state["volume bgm, se"] = sm.AudioSourceBGM.volume + ", " + sm.AudioSourceSE.volume;
         }
         state["time scale"] = Time.timeScale.ToString();
         state["stage, character, skin"] = TempData.GetStageID() + ", " + TempData.GetCharacterID() + ", " + TempData.GetSkinID();

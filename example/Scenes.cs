@@ -321,6 +321,7 @@ public static class Scenes
         enemy.gameObject.layer = LayerMask.NameToLayer("Player2");
         enemy.gameObject.tag = "Enemy";
         enemy.gameObject.AddComponent<Animator>();
+        enemy.gameObject.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
         Box(enemy.gameObject, 1f, 1f, false);
         enemy.MaximumHP = 30;
         enemy.moveSpeed = 2f;

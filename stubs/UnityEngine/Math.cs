@@ -80,11 +80,6 @@ namespace UnityEngine
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
-        }
     }
 
     public struct Quaternion
