@@ -266,12 +266,12 @@ public static class Program
         Dictionary<string, string> state = new Dictionary<string, string>();
         state["scene"] = SceneManager.GetActiveScene().name;
         SoundManager sm = Find<SoundManager>();
-        if (sm != null && sm.AudioSourceBGM.clip != null)
-        {
-            state["bgm"] = sm.AudioSourceBGM.clip.name + (sm.AudioSourceBGM.isPlaying ? "" : " (stopped)");
-        }
         if (sm != null)
         {
+            if (sm.AudioSourceBGM.clip != null)
+            {
+                state["bgm"] = sm.AudioSourceBGM.clip.name + (sm.AudioSourceBGM.isPlaying ? "" : " (stopped)");
+            }
             state["volume bgm, se"] = sm.AudioSourceBGM.volume + ", " + sm.AudioSourceSE.volume;
         }
         state["time scale"] = Time.timeScale.ToString();
