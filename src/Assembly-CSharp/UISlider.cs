@@ -8,24 +8,24 @@ public class UISlider : MonoBehaviour
 		switch (this.type)
 		{
 		case 0:
-			this.bg.sizeDelta = new Vector2(Mathf.Ceil((float)(maxValue / 2)) + 11f, this.bg.sizeDelta.y);
-			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil((float)(value / 2)), this.fill[0].sizeDelta.y);
+			this.bg.sizeDelta = new Vector2(Mathf.Ceil((float)maxValue / 2f) + 11f, this.bg.sizeDelta.y);
+			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil((float)value / 2f), this.fill[0].sizeDelta.y);
 			break;
 		case 1:
-			this.bg.sizeDelta = new Vector2(Mathf.Ceil((float)(maxValue / 2)) + 7f, this.bg.sizeDelta.y);
-			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil((float)(value / 2)), this.fill[0].sizeDelta.y);
+			this.bg.sizeDelta = new Vector2(Mathf.Ceil((float)maxValue / 2f) + 7f, this.bg.sizeDelta.y);
+			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil((float)value / 2f), this.fill[0].sizeDelta.y);
 			if (this.fill[1] != null)
 			{
-				this.fill[1].sizeDelta = new Vector2(Mathf.Ceil((float)(value / 2)), this.fill[1].sizeDelta.y);
+				this.fill[1].sizeDelta = new Vector2(Mathf.Ceil((float)value / 2f), this.fill[1].sizeDelta.y);
 			}
 			break;
 		case 2:
-			this.bg.sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)(maxValue / 2)), 0f, 128f) + 12f, this.bg.sizeDelta.y);
-			this.fill[0].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)(value / 2)) - 0f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[1].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)(value / 2)) - 128f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[2].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)(value / 2)) - 256f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[3].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)(value / 2)) - 384f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[4].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)(value / 2)) - 512f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.bg.sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)maxValue / 2f), 0f, 128f) + 12f, this.bg.sizeDelta.y);
+			this.fill[0].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 0f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[1].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 128f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[2].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 256f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[3].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 384f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[4].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 512f, 0f, 128f), this.fill[0].sizeDelta.y);
 			break;
 		case 3:
 			this.bg.sizeDelta = new Vector2((float)(maxValue + 4), this.bg.sizeDelta.y);

@@ -150,8 +150,10 @@ public class LevelTests : GameTest
         Assert.Equal(new Vector2(20f, 7f), (Vector2)Find<PlayerControl>().transform.position);
         Assert.Equal(5, TempData.GetTilemapID());
         Assert.True(GameObject.Find("Tile0").activeSelf);
-
         LevelManager level = Find<LevelManager>();
+        level.Victory();
+        Assert.InRange(ReadAllText.StageResults().stageResults[4].ClearTime, 2f, 3.2f);
+
         CameraTrigger old = Find<CameraTrigger>();
         level.SetupTilemap(7, new Vector2(100f, 0f));
         CameraTrigger room = Find<CameraTrigger>();

@@ -1,4 +1,6 @@
 // Jobs 5 (player control), 6 (stands' attacks), 7 (damage, health and death) and 11 (items).
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -44,6 +46,25 @@ public class PlayerTests : GameTest
         Host.Hold();
         Frames(1);
         Assert.Equal(new[] { States.Off, States.Off }, new[] { input.BButton, input.ArrowLeft });
+
+        // a direction pressed with a button goes down too, and neither stops the other; seen mid-frame
+        List<States> seen = new List<States>();
+        IEnumerator Watch()
+        {
+            while (true)
+            {
+                seen.AddRange(new[] { input.ArrowLeft, input.ArrowUp, input.AButton, input.BButton });
+                yield return null;
+            }
+        }
+        input.StartCoroutine(Watch());
+        Host.Hold("Left", "A");
+        Frames(1);
+        Host.Hold("Up", "B");
+        Frames(1);
+        Assert.Equal(new[] { States.Off, States.Off, States.Off, States.Off,
+            States.ButtonDown, States.Off, States.ButtonDown, States.Off,
+            States.ButtonUp, States.ButtonDown, States.ButtonUp, States.ButtonDown }, seen);
     }
 
     [Fact]
@@ -287,7 +308,7 @@ public class PlayerTests : GameTest
         Assert.Equal(95, player.CurrentHP);
         Assert.True(player.GetComponent<Animator>().GetBool("Damage"));
         Assert.False(player.control);
-        Assert.Equal(47f, player.hpSlider.fill[0].sizeDelta.x);
+        Assert.Equal(48f, player.hpSlider.fill[0].sizeDelta.x);
         player.Damage(5, new Vector2(0f, 7f));
         player.Dot(5);
         Assert.Equal(95, player.CurrentHP);

@@ -42,7 +42,7 @@ public class ClearTimeManager : MonoBehaviour
     public float BeatCleatTime(int stageID)
     {
         //最终时间
-        float time = tempClearTime + clearTime;
+        float time = TempData.GetTempClearTime() + clearTime;
         float stageBestTime = ReadAllText.StageResults().stageResults[stageID].ClearTime;
 
         time = (time < stageBestTime) ? time : stageBestTime;

@@ -135,7 +135,7 @@ public class InputManager : MonoBehaviour
     private void GetInputButtons()
     {
         //移動測試
-        if (Input.GetButton("Horizontal"))
+        if (Input.GetButton("Horizontal") && !Input.GetButtonDown("Horizontal"))
         {
             float axis1 = Input.GetAxis("Horizontal");
             if (axis1 > 0)
@@ -153,30 +153,34 @@ public class InputManager : MonoBehaviour
             float axis2 = Input.GetAxis("Horizontal");
             if (axis2 > 0)
             {
-                if (ArrowRight != ButtonStates.Off)
+                if (ArrowRight == ButtonStates.Off)
                 {
-                    return;
+                    ArrowRight = ButtonStates.ButtonDown;
                 }
-                ArrowRight = ButtonStates.ButtonDown;
             }
             else if (axis2 < 0)
             {
-                if (ArrowLeft != ButtonStates.Off)
+                if (ArrowLeft == ButtonStates.Off)
                 {
-                    return;
+                    ArrowLeft = ButtonStates.ButtonDown;
                 }
-                ArrowLeft = ButtonStates.ButtonDown;
             }
         }
 
         if (Input.GetButtonUp("Horizontal"))
         {
-            ArrowRight = ButtonStates.ButtonUp;
-            ArrowLeft = ButtonStates.ButtonUp;
+            if (ArrowRight != ButtonStates.Off)
+            {
+                ArrowRight = ButtonStates.ButtonUp;
+            }
+            if (ArrowLeft != ButtonStates.Off)
+            {
+                ArrowLeft = ButtonStates.ButtonUp;
+            }
         }
 
         //如果遙桿有動作就往該方向攻撃/移動
-        if (Input.GetButton("Vertical"))
+        if (Input.GetButton("Vertical") && !Input.GetButtonDown("Vertical"))
         {
             float axis3 = Input.GetAxis("Vertical");
             if (axis3 > 0)
@@ -195,66 +199,66 @@ public class InputManager : MonoBehaviour
             float axis4 = Input.GetAxis("Vertical");
             if (axis4 > 0)
             {
-                if (ArrowUp != ButtonStates.Off)
+                if (ArrowUp == ButtonStates.Off)
                 {
-                    return;
+                    ArrowUp = ButtonStates.ButtonDown;
                 }
-                ArrowUp = ButtonStates.ButtonDown;
             }
             else if (axis4 < 0)
             {
-                if (ArrowDown != ButtonStates.Off)
+                if (ArrowDown == ButtonStates.Off)
                 {
-                    return;
+                    ArrowDown = ButtonStates.ButtonDown;
                 }
-                ArrowDown = ButtonStates.ButtonDown;
             }
         }
         //放開摇杆
         if (Input.GetButtonUp("Vertical"))
         {
-            ArrowUp = ButtonStates.ButtonUp;
-            ArrowDown = ButtonStates.ButtonUp;
+            if (ArrowUp != ButtonStates.Off)
+            {
+                ArrowUp = ButtonStates.ButtonUp;
+            }
+            if (ArrowDown != ButtonStates.Off)
+            {
+                ArrowDown = ButtonStates.ButtonUp;
+            }
         }
 
         //Button
         //AButton
         if (Input.GetButtonDown("A"))
         {
-            if (AButton != ButtonStates.Off)
+            if (AButton == ButtonStates.Off)
             {
-                return;
+                AButton = ButtonStates.ButtonDown;
             }
-            AButton = ButtonStates.ButtonDown;
         }
 
         if (Input.GetButtonUp("A"))
         {
-            if (AButton != ButtonStates.ButtonPressed && AButton != ButtonStates.ButtonDown)
+            if (AButton == ButtonStates.ButtonPressed || AButton == ButtonStates.ButtonDown)
             {
-                return;
+                AButton = ButtonStates.ButtonUp;
             }
-            AButton = ButtonStates.ButtonUp;
         }
 
         //BButton
         if (Input.GetButtonDown("B"))
         {
-            if (BButton != ButtonStates.Off)
+            if (BButton == ButtonStates.Off)
             {
-                return;
+                BButton = ButtonStates.ButtonDown;
             }
-            BButton = ButtonStates.ButtonDown;
         }
 
 
         if (Input.GetButtonUp("B"))
         {
-            if (BButton != ButtonStates.ButtonPressed && BButton != ButtonStates.ButtonDown)
+            if (BButton == ButtonStates.ButtonPressed || BButton == ButtonStates.ButtonDown)
             {
-                return;
+                BButton = ButtonStates.ButtonUp;
             }
-            BButton = ButtonStates.ButtonUp;
         }
 
         //CButton

@@ -167,6 +167,7 @@ public class Unit : MonoBehaviour
 
     public virtual void UpdataHP(int amount)
     {
+        int before = CurrentHP;
         CurrentHP += amount;
         CurrentHP = Mathf.Clamp(CurrentHP, 0, MaximumHP);
         if (hpSlider != null)
@@ -178,7 +179,7 @@ public class Unit : MonoBehaviour
             if (amount > 0)
             {
                 //float text
-                floatImg.FloatNumber(transform.position, 2, amount);
+                floatImg.FloatNumber(transform.position, 2, CurrentHP - before);
             }
             else
             {

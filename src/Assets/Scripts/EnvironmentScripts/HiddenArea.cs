@@ -11,7 +11,7 @@ public class HiddenArea : OverlapArea2D
     {
         if (active)
         {
-            if (hitCount == 1)
+            if (hitCount >= 1)
             {
                 active = false;
                 foreTilemap.SetActive(false);

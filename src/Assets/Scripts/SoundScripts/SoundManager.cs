@@ -54,6 +54,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayBGM(string bgm)
     {
+        nextBGM = null;
         switch (bgm)
         {
             case "title":

@@ -28,7 +28,7 @@ public class AIDeath13 : AI
 
         if (CurrentHP <= MaximumHP * 2 / 3)
         {
-            if (CurrentHP > MaximumHP / 3 && CurrentHP <= MaximumHP * 2 / 3)
+            if (currentState == 0 || (CurrentHP > MaximumHP / 3 && CurrentHP <= MaximumHP * 2 / 3))
             {
                 if (currentState == 0)
                 {

@@ -18,7 +18,7 @@ public class AIPatrolKoukerQ : AIPatrol
         {
             moving = false;
         }
-        if (Faller
+        if (Faller && !isFalling
             && DistanceAbsX(AlertTarget.transform.position) < 2
             && (AlertTarget.transform.position.y - transform.position.y) < 0
             && (AlertTarget.transform.position.y - transform.position.y) > -10
@@ -41,7 +41,7 @@ public class AIPatrolKoukerQ : AIPatrol
                 Destroy(this.gameObject);
             }
         }
-        if (moving)
+        else if (moving)
         {
             Patrol(true);
         }
