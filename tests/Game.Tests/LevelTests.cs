@@ -44,7 +44,7 @@ public class LevelTests : GameTest
     [Fact]
     public void VictoryKeepsTheBestTimeAndExplorationThenCelebrates()
     {
-        SaveData.StageCleard(4, new StageResult(100f, false, false));
+        SaveData.StageCleared(4, new StageResult(100f, false, false));
         PlayerControl player = StartLevel(4);
         Host.Run(3f, Dt);
         LevelManager level = Find<LevelManager>();
@@ -72,7 +72,7 @@ public class LevelTests : GameTest
     public void ThePlayersDeathLosesTheStage()
     {
         PlayerControl player = StartLevel(0, 1);
-        player.UpdataHP(-999);
+        player.UpdateHP(-999);
         Assert.Equal(0, player.CurrentHP);
         Assert.False(player.control);
         Assert.True(player.GetComponent<Animator>().GetBool("Death"));

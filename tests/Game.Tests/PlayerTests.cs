@@ -320,7 +320,7 @@ public class PlayerTests : GameTest
         Frames(1);
         Assert.Equal(90, player.CurrentHP);
         UnityEngine.Object.Destroy(ignore.gameObject);
-        player.UpdataHP(30);
+        player.UpdateHP(30);
         Assert.Equal(100, player.CurrentHP);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<FloatNumber>(), f => f.images[0].sprite.name == "heal[0]");
 
@@ -362,7 +362,7 @@ public class PlayerTests : GameTest
 
         Find<FloatImg>().isOn = false;
         int numbers = UnityEngine.Object.FindObjectsOfType<FloatNumber>().Length;
-        player.UpdataHP(-10);
+        player.UpdateHP(-10);
         Assert.Equal(numbers, UnityEngine.Object.FindObjectsOfType<FloatNumber>().Length);
     }
 
@@ -389,7 +389,7 @@ public class PlayerTests : GameTest
     {
         PlayerControl player = StartLevel(0);
         Vector2 at = player.transform.position;
-        player.UpdataHP(-50);
+        player.UpdateHP(-50);
         player.playerMP.CurrentMP = 10;
         Items potion = Item(0, 0, at);
         Item(1, 0, at);

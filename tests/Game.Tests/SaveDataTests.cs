@@ -26,7 +26,7 @@ public class SaveDataTests : GameTest
 
         StageResults results = ReadAllText.StageResults();
         Assert.All(results.stageResults, r => Assert.Equal(3600f, r.ClearTime));
-        SaveData.StageCleard(2, new StageResult(95.5f, true, false));
+        SaveData.StageCleared(2, new StageResult(95.5f, true, false));
         results = ReadAllText.StageResults();
         Assert.Equal(95.5f, results.stageResults[2].ClearTime);
         Assert.True(results.stageResults[2].NoDamage);

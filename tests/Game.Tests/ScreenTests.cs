@@ -28,8 +28,8 @@ public class ScreenTests : GameTest
     [Fact]
     public void StageInfoShowsTheBestTimeAndEachItemSlot()
     {
-        SaveData.StageCleard(10, new StageResult(125.4f, false, false));
-        SaveData.StageCleard(8, new StageResult(4000f, false, false));
+        SaveData.StageCleared(10, new StageResult(125.4f, false, false));
+        SaveData.StageCleared(8, new StageResult(4000f, false, false));
         SaveData.GetItem(1);
         SaveData.GetItem(5);
         SaveData.GetItem(9);

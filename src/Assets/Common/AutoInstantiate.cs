@@ -7,7 +7,7 @@ public class AutoInstantiate : StateMachineBehaviour
     {
         if (InstGO != null)
         {
-            GameObject go = Instantiate(InstGO, animator.transform.position, animator.transform.rotation) as GameObject;
+            GameObject go = Instantiate(InstGO, animator.transform.position, animator.transform.rotation);
             go.transform.parent = animator.transform.parent;
             go.transform.localScale = animator.transform.localScale;
         }

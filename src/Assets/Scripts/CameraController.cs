@@ -21,18 +21,18 @@ public class CameraController : MonoBehaviour
 
 	private void CameraRect()
 	{
-		float num = 1f * (float)Screen.width / (float)Screen.height;
-		float num2 = 1.7777778f;
-		if (num >= num2)
+		float aspect = (float)Screen.width / Screen.height;
+		float targetAspect = 16f / 9f;
+		if (aspect >= targetAspect)
 		{
-			float width = num2 / num;
-			float num3 = (1f - width) / 2f;
-			base.GetComponent<Camera>().rect = new Rect(num3, 0f, width, 1f);
+			float width = targetAspect / aspect;
+			float x = (1f - width) / 2f;
+			base.GetComponent<Camera>().rect = new Rect(x, 0f, width, 1f);
 			return;
 		}
-		float width2 = num / num2;
-		float num4 = (1f - width2) / 2f;
-		base.GetComponent<Camera>().rect = new Rect(0f, num4, 1f, width2);
+		float height = aspect / targetAspect;
+		float y = (1f - height) / 2f;
+		base.GetComponent<Camera>().rect = new Rect(0f, y, 1f, height);
 	}
 
 	public void SetCameraPos()
@@ -59,36 +59,36 @@ public class CameraController : MonoBehaviour
 	{
 		this.posX = Mathf.Clamp(t.x, this._xMin, this._xMax);
 		this.posY = Mathf.Clamp(t.y, this._yMin, this._yMax);
-		Vector3 b = new Vector3(this.posX, this.posY, -10f);
-		Vector3 vector = Vector3.Lerp(base.transform.position, b, 10f * Time.deltaTime);
-		if (Vector2.Distance(b, vector) < 0.2f)
+		Vector3 target = new Vector3(this.posX, this.posY, -10f);
+		Vector3 position = Vector3.Lerp(base.transform.position, target, 10f * Time.deltaTime);
+		if (Vector2.Distance(target, position) < 0.2f)
 		{
-			vector = b;
+			position = target;
 		}
-		this.posX = Mathf.Round(vector.x * 16f) / 16f;
-		this.posY = Mathf.Round(vector.y * 16f) / 16f;
+		this.posX = Mathf.Round(position.x * 16f) / 16f;
+		this.posY = Mathf.Round(position.y * 16f) / 16f;
 		base.transform.position = new Vector3(this.posX, this.posY, -10f);
 	}
 
-	private bool InCameraTrigger(CameraTrigger cameraTrigger, Vector2 vector2)
+	private bool InCameraTrigger(CameraTrigger cameraTrigger, Vector2 point)
 	{
 		if (cameraTrigger == null)
 		{
 			return false;
 		}
-		BoxCollider2D component = cameraTrigger.GetComponent<BoxCollider2D>();
-		float x = component.size.x;
-		float y = component.size.y;
-		float x2 = component.offset.x;
-		float y2 = component.offset.y;
-		float num = cameraTrigger.transform.position.y + y2 + y / 2f;
-		float num2 = cameraTrigger.transform.position.y + y2 - y / 2f;
-		float num3 = cameraTrigger.transform.position.x + x2 - x / 2f;
-		float num4 = cameraTrigger.transform.position.x + x2 + x / 2f;
-		return vector2.x > num3 && vector2.x < num4 && vector2.y > num2 && vector2.y < num;
+		BoxCollider2D box = cameraTrigger.GetComponent<BoxCollider2D>();
+		float width = box.size.x;
+		float height = box.size.y;
+		float offsetX = box.offset.x;
+		float offsetY = box.offset.y;
+		float top = cameraTrigger.transform.position.y + offsetY + height / 2f;
+		float bottom = cameraTrigger.transform.position.y + offsetY - height / 2f;
+		float left = cameraTrigger.transform.position.x + offsetX - width / 2f;
+		float right = cameraTrigger.transform.position.x + offsetX + width / 2f;
+		return point.x > left && point.x < right && point.y > bottom && point.y < top;
 	}
 
-	private void SetCurrCameraTrigger(Vector2 vector2)
+	private void SetCurrCameraTrigger(Vector2 point)
 	{
 		if (this.cameraTriggers == null)
 		{
@@ -96,7 +96,7 @@ public class CameraController : MonoBehaviour
 		}
 		foreach (CameraTrigger cameraTrigger in this.cameraTriggers)
 		{
-			if (this.InCameraTrigger(cameraTrigger, vector2))
+			if (this.InCameraTrigger(cameraTrigger, point))
 			{
 				this.currCameraTrigger = cameraTrigger;
 				this.miniMap.MiniMapTrigger(this.currCameraTrigger.id);
@@ -111,14 +111,10 @@ public class CameraController : MonoBehaviour
 		{
 			return;
 		}
-		float num = cameraTrigger.right;
-		this._xMax = cameraTrigger.transform.position.x + num * 25f;
-		float num2 = cameraTrigger.left;
-		this._xMin = cameraTrigger.transform.position.x - num2 * 25f;
-		float num3 = cameraTrigger.up;
-		this._yMax = cameraTrigger.transform.position.y + num3 * 14f;
-		float num4 = cameraTrigger.down;
-		this._yMin = cameraTrigger.transform.position.y - num4 * 14f;
+		this._xMax = cameraTrigger.transform.position.x + cameraTrigger.right * 25f;
+		this._xMin = cameraTrigger.transform.position.x - cameraTrigger.left * 25f;
+		this._yMax = cameraTrigger.transform.position.y + cameraTrigger.up * 14f;
+		this._yMin = cameraTrigger.transform.position.y - cameraTrigger.down * 14f;
 	}
 
 	public CameraTrigger[] cameraTriggers;

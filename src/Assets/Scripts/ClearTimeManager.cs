@@ -39,7 +39,7 @@ public class ClearTimeManager : MonoBehaviour
     /// <summary>
     /// 取得暂存通关时间和记录时间比较后的较快时间。
     /// </summary>
-    public float BeatCleatTime(int stageID)
+    public float BeatClearTime(int stageID)
     {
         //最终时间
         float time = TempData.GetTempClearTime() + clearTime;

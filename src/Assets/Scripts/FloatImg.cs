@@ -7,15 +7,15 @@ public class FloatImg : MonoBehaviour
 
     private void Awake()
     {
-        SeteEnable(ReadAllText.Options().FloatImgEnable);
+        SetEnable(ReadAllText.Options().FloatImgEnable);
     }
 
-    public void SeteEnable(bool b)
+    public void SetEnable(bool b)
     {
         isOn = b;
     }
 
-    //飥趼誹
+    //floating number
     public void FloatNumber(Vector3 location, int type, int num)
     {
         if(isOn == false)

@@ -24,23 +24,23 @@ public class FollowCamera : MonoBehaviour
 		{
 			return;
 		}
-		float x = base.GetComponent<BoxCollider2D>().size.x;
-		float y = base.GetComponent<BoxCollider2D>().size.y;
-		float x2 = base.GetComponent<BoxCollider2D>().offset.x;
-		float y2 = base.GetComponent<BoxCollider2D>().offset.y;
-		float num = base.transform.position.y + y2 + y / 2f;
-		float num2 = base.transform.position.y + y2 - y / 2f;
-		float num3 = base.transform.position.x + x2 - x / 2f;
-		float num4 = base.transform.position.x + x2 + x / 2f;
-		Transform transform = this._cameraController.transform;
-		if (transform.position.x > num3 && transform.position.x < num4 && transform.position.y > num2 && transform.position.y < num)
+		float width = base.GetComponent<BoxCollider2D>().size.x;
+		float height = base.GetComponent<BoxCollider2D>().size.y;
+		float offsetX = base.GetComponent<BoxCollider2D>().offset.x;
+		float offsetY = base.GetComponent<BoxCollider2D>().offset.y;
+		float top = base.transform.position.y + offsetY + height / 2f;
+		float bottom = base.transform.position.y + offsetY - height / 2f;
+		float left = base.transform.position.x + offsetX - width / 2f;
+		float right = base.transform.position.x + offsetX + width / 2f;
+		Transform cameraTransform = this._cameraController.transform;
+		if (cameraTransform.position.x > left && cameraTransform.position.x < right && cameraTransform.position.y > bottom && cameraTransform.position.y < top)
 		{
-			float num5 = (transform.position.x - num3) / x;
+			float progress = (cameraTransform.position.x - left) / width;
 			for (int i = 0; i < this.backgroundParallaxes.Length; i++)
 			{
-				float x3 = transform.position.x + this.backgroundParallaxes[i]._xLeft + (this.backgroundParallaxes[i]._xRight - this.backgroundParallaxes[i]._xLeft) * num5;
-				x3 = Mathf.Round(x3 * 16f) / 16f;
-				this.backgroundParallaxes[i].go.transform.position = new Vector3(x3, this.backgroundParallaxes[i].go.transform.position.y, 0f);
+				float x = cameraTransform.position.x + this.backgroundParallaxes[i]._xLeft + (this.backgroundParallaxes[i]._xRight - this.backgroundParallaxes[i]._xLeft) * progress;
+				x = Mathf.Round(x * 16f) / 16f;
+				this.backgroundParallaxes[i].go.transform.position = new Vector3(x, this.backgroundParallaxes[i].go.transform.position.y, 0f);
 			}
 		}
 	}

@@ -9,10 +9,10 @@ public class GameDataInit : MonoBehaviour
 
 	private void RefreshAllStageInfo()
 	{
-		int num = 16;
+		int stageCount = 16;
 		AllStageInfo allStageInfo = new AllStageInfo();
-		allStageInfo.stageInfos = new StageInfo[num];
-		for (int i = 0; i < num; i++)
+		allStageInfo.stageInfos = new StageInfo[stageCount];
+		for (int i = 0; i < stageCount; i++)
 		{
 			int tilemapID = 0;
 			float initPointX = 0f;

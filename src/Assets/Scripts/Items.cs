@@ -13,32 +13,32 @@ public class Items : MonoBehaviour
     {
         if (types == 2)
         {
-            //赽坐丠ウ
+            //already collected
             if (ReadAllText.CollectItems().Collected[id] == true)
             {
-                //惆丠燴な
+                //a potion takes its place
                 Instantiate(Potion0, transform.position, Quaternion.identity);
-                //虳
+                //remove the item
                 Destroy(gameObject);
             }
         }
         else if (types == 3)
         {
-            //赽坐丠ウ
+            //already collected
             if (ReadAllText.CollectItems().Collected[id] == true)
             {
-                //惆丠燴な
+                //a potion takes its place
                 Instantiate(Potion2, transform.position, Quaternion.identity);
-                //虳
+                //remove the item
                 Destroy(gameObject);
             }
         }
         else if (types == 4)
         {
-            //赽坐丠ウ
+            //already collected
             if (ReadAllText.CollectItems().Collected[id] == true)
             {
-                //虳
+                //remove the item
                 Destroy(gameObject);
             }
         }
@@ -51,16 +51,16 @@ public class Items : MonoBehaviour
             return;
         }
         int cid = TempData.GetCharacterID();
-        //眰
+        //give the item's effect
         switch (types)
         {
             case 0:
                 GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySE(collect[0],transform.position);
-                collision.GetComponent<PlayerControl>().UpdataHP(data1);
+                collision.GetComponent<PlayerControl>().UpdateHP(data1);
                 break;
             case 1:
                 GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySE(collect[0], transform.position);
-                collision.GetComponent<PlayerMP>().UpdataMP(data1);
+                collision.GetComponent<PlayerMP>().UpdateMP(data1);
                 break;
             case 2:
                 GameObject.Find("SoundManager").GetComponent<SoundManager>().PlaySE(collect[cid + 1], transform.position);
@@ -84,7 +84,7 @@ public class Items : MonoBehaviour
                 break;
         }
 
-        //虳
+        //remove the item
         Destroy(gameObject);
     }
 

@@ -107,9 +107,9 @@ public class LevelManager : MonoBehaviour
     {
         StageCleared();
         //1.計算存檔用的時間比較結果
-        StageResult sr = new StageResult(clearTimeManager.BeatCleatTime(stageID), false, false);
+        StageResult sr = new StageResult(clearTimeManager.BeatClearTime(stageID), false, false);
         //2.存檔etc...
-        SaveData.StageCleard(stageID, sr);
+        SaveData.StageCleared(stageID, sr);
         //minimap completeExploration
         miniMap.SaveMiniMapCompleteExploration(stageID);
         //zero speed

@@ -414,7 +414,7 @@ public class PlayerControl : Unit
         }
         else
         {
-            UpdataHP(-999);
+            UpdateHP(-999);
         }
     }
 }

@@ -25,17 +25,17 @@ public class PlayerMP : MonoBehaviour
         else
         {
             timer = 0.2f;
-            UpdataMP(mpRegen);
+            UpdateMP(mpRegen);
         }
     }
 
     public virtual void GainMaximumMp(int amount)
     {
         MaximumMP += amount;
-        UpdataMP(1000);
+        UpdateMP(1000);
     }
 
-    public void UpdataMP(int p)
+    public void UpdateMP(int p)
     {
         CurrentMP += p;
         CurrentMP = Mathf.Clamp(CurrentMP, 0, MaximumMP);

@@ -20,29 +20,29 @@ public static class Raycast
 		Vector2 rayOriginPoint;
 		rayOriginPoint.x = (IsFacingRight ? (transform.position.x + RaycastOriginOffset.x) : (transform.position.x - RaycastOriginOffset.x));
 		rayOriginPoint.y = transform.position.y + RaycastOriginOffset.y;
-		int num = 0;
-		while (num < RaycastAccurate)
+		int ray = 0;
+		while (ray < RaycastAccurate)
 		{
-			int num2;
+			int angle;
 			if (IsFacingRight)
 			{
-				num2 = num + InitAngle;
+				angle = ray + InitAngle;
 			}
 			else
 			{
-				num2 = 18 - (num + InitAngle);
+				angle = 18 - (ray + InitAngle);
 			}
-			float x = Mathf.Sin(0.17453294f * (float)num2);
-			float y = Mathf.Cos(0.17453294f * (float)num2);
+			float sin = Mathf.Sin(0.17453294f * angle);
+			float cos = Mathf.Cos(0.17453294f * angle);
 			Vector2 rayDirection;
-			rayDirection.x = y;
-			rayDirection.y = x;
+			rayDirection.x = cos;
+			rayDirection.y = sin;
 			RaycastHit2D raycastHit2D = Raycast.SetRaycast(rayOriginPoint, rayDirection, Distance, TargetLayerMask, color, true);
 			if (raycastHit2D)
 			{
 				return raycastHit2D.rigidbody.gameObject;
 			}
-			num++;
+			ray++;
 		}
 		return null;
 	}

@@ -30,8 +30,7 @@ public static class SaveData
 		StageExplore[] ses = new StageExplore[16];
 		for (int i = 0; i < 16; i++)
 		{
-			int[] completeExploration = new int[50];
-			ses[i] = new StageExplore(completeExploration);
+			ses[i] = new StageExplore(new int[50]);
 		}
 		SaveData.SaveStageExplores(ses);
 	}
@@ -56,15 +55,12 @@ public static class SaveData
 		StageResult[] sr = new StageResult[16];
 		for (int i = 0; i < 16; i++)
 		{
-			float clearTime = 3600f;
-			bool noDamage = false;
-			bool noItem = false;
-			sr[i] = new StageResult(clearTime, noDamage, noItem);
+			sr[i] = new StageResult(3600f, false, false);
 		}
 		SaveData.SaveStageResults(sr);
 	}
 
-	public static void StageCleard(int stageId, StageResult stageResult)
+	public static void StageCleared(int stageId, StageResult stageResult)
 	{
 		StageResults sr = ReadAllText.StageResults();
 		sr.stageResults[stageId] = stageResult;
@@ -106,12 +102,12 @@ public static class SaveData
 
 	public static void SaveNewCollectItems()
 	{
-		bool[] array = new bool[16];
+		bool[] collected = new bool[16];
 		for (int i = 0; i < 16; i++)
 		{
-			array[i] = false;
+			collected[i] = false;
 		}
-		SaveData.SaveCollectItems(array);
+		SaveData.SaveCollectItems(collected);
 	}
 
 	public static void GetItem(int id)

@@ -9,8 +9,7 @@ public class ScreenFader : MonoBehaviour
 		if (this.Fader != null)
 		{
 			this.Fader.gameObject.SetActive(true);
-			Color color = new Color(0f, 0f, 0f, 1f);
-			this.Fader.color = color;
+			this.Fader.color = new Color(0f, 0f, 0f, 1f);
 			if (state)
 			{
 				base.StartCoroutine(ScreenFader.FadeImage(this.Fader, duration, new Color(255f, 255f, 255f, 1f)));
@@ -34,8 +33,7 @@ public class ScreenFader : MonoBehaviour
 			{
 				yield break;
 			}
-			Color color2 = new Color(color.r, color.g, color.b, Mathf.SmoothStep(alpha, color.a, t));
-			target.color = color2;
+			target.color = new Color(color.r, color.g, color.b, Mathf.SmoothStep(alpha, color.a, t));
 			yield return null;
 			t += Time.deltaTime / duration;
 		}

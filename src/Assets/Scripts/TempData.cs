@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-///　教卡体费垯遥撉
+/// Data kept between scenes, in PlayerPrefs.
 /// </summary>
 public static class TempData
 {
-    //抎埻篟ID
+    //stage ID
     public static void SetStageID(int id)
     {
         PlayerPrefs.SetInt("stageID", id);
@@ -14,7 +14,7 @@ public static class TempData
     {
         return PlayerPrefs.GetInt("stageID");
     }
-    //抎埻膂恁ID
+    //tilemap ID
     public static void SetTilemapID(int id)
     {
         PlayerPrefs.SetInt("tilemapID", id);
@@ -23,7 +23,7 @@ public static class TempData
     {
         return PlayerPrefs.GetInt("tilemapID");
     }
-    //膂恁士ID
+    //check point ID
     public static void SetCheckPointID(int i)
     {
         PlayerPrefs.SetInt("checkPointID", i);
@@ -32,7 +32,7 @@ public static class TempData
     {
         return PlayerPrefs.GetInt("checkPointID");
     }
-    //士200勓
+    //check point position
     public static void SetCheckPointV2(float x, float y)
     {
         PlayerPrefs.SetFloat("checkPointV2x", x);
@@ -45,7 +45,7 @@ public static class TempData
         Vector2 v2 = new Vector2(x, y);
         return v2;
     }
-    //豱杻膥
+    //minimap
     public static void SetMiniMap(int[] completeExploration)
     {
         //i=0~49 int[50]
@@ -70,12 +70,12 @@ public static class TempData
     //Read stage data
     public static void LoadLevel()
     {
-        //昐誹誤
+        //stage chosen
         int stageid = TempData.GetStageID();
         AllStageInfo allStageInfo = ReadAllText.AllStageInfo();
-        //豱杻膂恁ID
+        //its first tilemap ID
         TempData.SetTilemapID(allStageInfo.stageInfos[stageid].TilemapID);
-        //膂恁士
+        //start at its first check point
         TempData.SetCheckPointID(0);
         TempData.SetCheckPointV2(allStageInfo.stageInfos[stageid].InitPointX, allStageInfo.stageInfos[stageid].InitPointY);
         //miniMap completeExploration
@@ -84,7 +84,7 @@ public static class TempData
         TempData.SetTempClearTime(0f);
     }
     /// <summary>
-    /// 膂恁士
+    /// Check point reached.
     /// </summary>
     public static void CheckPoint(int checkPointID, int tilemapID, float x, float y)
     {

@@ -8,31 +8,31 @@ public class UISlider : MonoBehaviour
 		switch (this.type)
 		{
 		case 0:
-			this.bg.sizeDelta = new Vector2(Mathf.Ceil((float)maxValue / 2f) + 11f, this.bg.sizeDelta.y);
-			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil((float)value / 2f), this.fill[0].sizeDelta.y);
+			this.bg.sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2f) + 11f, this.bg.sizeDelta.y);
+			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil(value / 2f), this.fill[0].sizeDelta.y);
 			break;
 		case 1:
-			this.bg.sizeDelta = new Vector2(Mathf.Ceil((float)maxValue / 2f) + 7f, this.bg.sizeDelta.y);
-			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil((float)value / 2f), this.fill[0].sizeDelta.y);
+			this.bg.sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2f) + 7f, this.bg.sizeDelta.y);
+			this.fill[0].sizeDelta = new Vector2(Mathf.Ceil(value / 2f), this.fill[0].sizeDelta.y);
 			if (this.fill[1] != null)
 			{
-				this.fill[1].sizeDelta = new Vector2(Mathf.Ceil((float)value / 2f), this.fill[1].sizeDelta.y);
+				this.fill[1].sizeDelta = new Vector2(Mathf.Ceil(value / 2f), this.fill[1].sizeDelta.y);
 			}
 			break;
 		case 2:
-			this.bg.sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)maxValue / 2f), 0f, 128f) + 12f, this.bg.sizeDelta.y);
-			this.fill[0].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 0f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[1].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 128f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[2].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 256f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[3].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 384f, 0f, 128f), this.fill[0].sizeDelta.y);
-			this.fill[4].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil((float)value / 2f) - 512f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.bg.sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil(maxValue / 2f), 0f, 128f) + 12f, this.bg.sizeDelta.y);
+			this.fill[0].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil(value / 2f) - 0f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[1].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil(value / 2f) - 128f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[2].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil(value / 2f) - 256f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[3].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil(value / 2f) - 384f, 0f, 128f), this.fill[0].sizeDelta.y);
+			this.fill[4].sizeDelta = new Vector2(Mathf.Clamp(Mathf.Ceil(value / 2f) - 512f, 0f, 128f), this.fill[0].sizeDelta.y);
 			break;
 		case 3:
-			this.bg.sizeDelta = new Vector2((float)(maxValue + 4), this.bg.sizeDelta.y);
-			this.fill[0].sizeDelta = new Vector2((float)value, this.fill[0].sizeDelta.y);
+			this.bg.sizeDelta = new Vector2(maxValue + 4, this.bg.sizeDelta.y);
+			this.fill[0].sizeDelta = new Vector2(value, this.fill[0].sizeDelta.y);
 			if (this.fill[1] != null)
 			{
-				this.fill[1].sizeDelta = new Vector2((float)value, this.fill[1].sizeDelta.y);
+				this.fill[1].sizeDelta = new Vector2(value, this.fill[1].sizeDelta.y);
 			}
 			break;
 		}
@@ -49,14 +49,14 @@ public class UISlider : MonoBehaviour
 		{
 			return;
 		}
-		int num = value % 10;
-		int num2 = value % 100 / 10;
-		int num3 = value / 100 % 10;
+		int ones = value % 10;
+		int tens = value % 100 / 10;
+		int hundreds = value / 100 % 10;
 		if (group == 0)
 		{
-			this.images[0].sprite = this.Style0[num];
-			this.images[1].sprite = this.Style0[num2];
-			this.images[2].sprite = this.Style0[num3];
+			this.images[0].sprite = this.Style0[ones];
+			this.images[1].sprite = this.Style0[tens];
+			this.images[2].sprite = this.Style0[hundreds];
 			if (value < 10)
 			{
 				this.images[1].gameObject.SetActive(false);
@@ -75,9 +75,9 @@ public class UISlider : MonoBehaviour
 		}
 		else if (group == 1)
 		{
-			this.images[4].sprite = this.Style0[num];
-			this.images[5].sprite = this.Style0[num2];
-			this.images[6].sprite = this.Style0[num3];
+			this.images[4].sprite = this.Style0[ones];
+			this.images[5].sprite = this.Style0[tens];
+			this.images[6].sprite = this.Style0[hundreds];
 			if (value < 10)
 			{
 				this.images[5].gameObject.SetActive(false);

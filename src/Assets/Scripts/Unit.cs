@@ -138,7 +138,7 @@ public class Unit : MonoBehaviour
             soundManager.PlaySE(damageSfx, transform.position, false);
         }
 
-        UpdataHP(attack * -1);
+        UpdateHP(attack * -1);
         if (CurrentHP > 0)
         {
             GetDamage();
@@ -156,16 +156,16 @@ public class Unit : MonoBehaviour
             return;
         }
 
-        UpdataHP(attack * -1);
+        UpdateHP(attack * -1);
     }
 
     public virtual void GainMaximumHp(int amount)
     {
         MaximumHP += amount;
-        UpdataHP(1000);
+        UpdateHP(1000);
     }
 
-    public virtual void UpdataHP(int amount)
+    public virtual void UpdateHP(int amount)
     {
         int before = CurrentHP;
         CurrentHP += amount;

@@ -60,7 +60,7 @@ public class AIGyroMan : AI
                 if (DistanceAbsXY(jumpAttackV2) == 0)
                 {
                     Vector2 v2 = new Vector2(AlertTarget.transform.position.x, initPosition.y + 9);
-                    GameObject go = Instantiate(bullet[0], v2, Quaternion.identity) as GameObject;
+                    GameObject go = Instantiate(bullet[0], v2, Quaternion.identity);
                     go.GetComponent<BulletGyroMan>().StartMove(gameObject, AlertTarget);
                     jumpAttackStep = 1;
                 }
@@ -91,7 +91,7 @@ public class AIGyroMan : AI
     void AnimAttack()
     {
         LookAtTarget(AlertTarget);
-        GameObject go = Instantiate(bullet[1], shootPoint.position, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(bullet[1], shootPoint.position, Quaternion.identity);
         go.GetComponent<BulletGyroMan1>().StartMove(gameObject, AlertTarget);
     }
     void AnimJump()

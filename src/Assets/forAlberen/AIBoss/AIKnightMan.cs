@@ -80,7 +80,7 @@ public class AIKnightMan : AI
     void AnimAttack()
     {
         LookAtTarget(AlertTarget);
-        GameObject go = Instantiate(bullet, shootPoint.position, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(bullet, shootPoint.position, Quaternion.identity);
         go.GetComponent<BulletKnightMan>().StartMove(gameObject, AlertTarget);
     }
 }
