@@ -1,4 +1,4 @@
-// Jobs 8 (enemies) and 9 (bosses and their bullets), and the rules of AI that they rest on.
+// Enemies, bosses and their bullets, and the rules of AI that they rest on.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

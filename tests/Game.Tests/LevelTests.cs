@@ -1,4 +1,4 @@
-// Jobs 4 (level start), 10 (victory and defeat), 12 (pits and Iggy) and 19 (checkpoints and rooms).
+// Level start, victory and defeat, pits and Iggy, checkpoints and rooms.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 5 (player control), 6 (stands' attacks), 7 (damage, health and death) and 11 (items).
+// Player control, stands' attacks, damage, health and death, and items.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

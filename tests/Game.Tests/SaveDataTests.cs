@@ -1,4 +1,4 @@
-// Jobs 17 (save data) and 18 (stage data).
+// Save data and stage data.
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1 (title), 2 (stage select and info), 3 (character, skin, upgrade), 14 (pause menu), 15 (options), 16 (sound).
+// Title, stage select and info, character, skin and upgrade, pause menu, options and sound.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jobs 13 (camera, parallax and minimap) and 20 (level objects).
+// Camera, parallax and minimap, and level objects.
 using System;
 using System.IO;
 using UnityEngine;

@@ -137,12 +137,12 @@ public class InputManager : MonoBehaviour
         //移動測試
         if (Input.GetButton("Horizontal") && !Input.GetButtonDown("Horizontal"))
         {
-            float axis1 = Input.GetAxis("Horizontal");
-            if (axis1 > 0)
+            float axis = Input.GetAxis("Horizontal");
+            if (axis > 0)
             {
                 ArrowRight = ButtonStates.ButtonPressed;
             }
-            else if (axis1 < 0)
+            else if (axis < 0)
             {
                 ArrowLeft = ButtonStates.ButtonPressed;
             }
@@ -150,15 +150,15 @@ public class InputManager : MonoBehaviour
 
         if (Input.GetButtonDown("Horizontal"))
         {
-            float axis2 = Input.GetAxis("Horizontal");
-            if (axis2 > 0)
+            float axis = Input.GetAxis("Horizontal");
+            if (axis > 0)
             {
                 if (ArrowRight == ButtonStates.Off)
                 {
                     ArrowRight = ButtonStates.ButtonDown;
                 }
             }
-            else if (axis2 < 0)
+            else if (axis < 0)
             {
                 if (ArrowLeft == ButtonStates.Off)
                 {
@@ -182,12 +182,12 @@ public class InputManager : MonoBehaviour
         //如果遙桿有動作就往該方向攻撃/移動
         if (Input.GetButton("Vertical") && !Input.GetButtonDown("Vertical"))
         {
-            float axis3 = Input.GetAxis("Vertical");
-            if (axis3 > 0)
+            float axis = Input.GetAxis("Vertical");
+            if (axis > 0)
             {
                 ArrowUp = ButtonStates.ButtonPressed;
             }
-            else if (axis3 < 0)
+            else if (axis < 0)
             {
                 ArrowDown = ButtonStates.ButtonPressed;
             }
@@ -196,15 +196,15 @@ public class InputManager : MonoBehaviour
         //遙桿方向鍵，如果已經有輸入就不判斷下個輸入否则輸入遙桿方向
         if (Input.GetButtonDown("Vertical"))
         {
-            float axis4 = Input.GetAxis("Vertical");
-            if (axis4 > 0)
+            float axis = Input.GetAxis("Vertical");
+            if (axis > 0)
             {
                 if (ArrowUp == ButtonStates.Off)
                 {
                     ArrowUp = ButtonStates.ButtonDown;
                 }
             }
-            else if (axis4 < 0)
+            else if (axis < 0)
             {
                 if (ArrowDown == ButtonStates.Off)
                 {

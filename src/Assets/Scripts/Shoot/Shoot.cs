@@ -15,12 +15,12 @@ public class Shoot : MonoBehaviour
     public void StartShoot(int gun, bool isFacingRight = true, GameObject Target = null)
     {
         int angle = GetShootAngle(guns[gun].ShootAngle, guns[gun].shootAngleType, isFacingRight, Target);
-        int Init = angle - ((guns[gun].RaycastAccurate - 1) / 2) * guns[gun].AngleDistance;
+        int firstAngle = angle - ((guns[gun].RaycastAccurate - 1) / 2) * guns[gun].AngleDistance;
 
         for (int i = 0; i < guns[gun].RaycastAccurate; i++)
         {
-            int angle2 = Init + i * guns[gun].AngleDistance;
-            StartCoroutine(ContinuousFire(gun, angle2));
+            int rayAngle = firstAngle + i * guns[gun].AngleDistance;
+            StartCoroutine(ContinuousFire(gun, rayAngle));
         }
     }
 
@@ -68,41 +68,41 @@ public class Shoot : MonoBehaviour
         {
             soundManager.PlaySE(guns[gun].BulletAudio, gameObject.transform.position, false);
         }
-        float Angle1 = 0;
-        float Angle2 = 0;
+        float angleY = 0;
+        float angleZ = 0;
         if (guns[gun].FreezeYZ == false)
         {
             if (guns[gun].FreezeZ == true)
             {
                 if (IntToCos(angle) >= 0)
                 {
-                    Angle1 = 0;
+                    angleY = 0;
                 }
                 else
                 {
-                    Angle1 = 180;
+                    angleY = 180;
                 }
             }
             else
             {
                 if (IntToCos(angle) >= 0)
                 {
-                    Angle1 = 0;
-                    Angle2 = angle;
+                    angleY = 0;
+                    angleZ = angle;
                 }
                 else
                 {
-                    Angle1 = 180;
-                    Angle2 = 180 - angle;
+                    angleY = 180;
+                    angleZ = 180 - angle;
                 }
             }
         }
         Rigidbody2D bullet = Instantiate(
-            guns[gun].Bullet, guns[gun].ShootPoint.position, Quaternion.Euler(new Vector3(0, Angle1, Angle2))
+            guns[gun].Bullet, guns[gun].ShootPoint.position, Quaternion.Euler(new Vector3(0, angleY, angleZ))
             );
-        float PI = IntToPI(angle);
-        float x = Mathf.Cos(PI) * guns[gun].Speed;
-        float y = Mathf.Sin(PI) * guns[gun].Speed;
+        float radians = IntToPI(angle);
+        float x = Mathf.Cos(radians) * guns[gun].Speed;
+        float y = Mathf.Sin(radians) * guns[gun].Speed;
         bullet.velocity = new Vector2(x, y);
     }
 
