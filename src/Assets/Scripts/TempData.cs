@@ -42,8 +42,7 @@ public static class TempData
     {
         float x = PlayerPrefs.GetFloat("checkPointV2x");
         float y = PlayerPrefs.GetFloat("checkPointV2y");
-        Vector2 v2 = new Vector2(x, y);
-        return v2;
+        return new Vector2(x, y);
     }
     //minimap
     public static void SetMiniMap(int[] completeExploration)
